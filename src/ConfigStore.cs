@@ -1,0 +1,216 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+using System.Xml;
+using System.Management;
+using System.Security;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace IISBackup {
+  public class ConfigStore {
+    public System.Collections.ArrayList Keys = new ArrayList();
+    public System.Collections.ArrayList Values = new ArrayList();
+    public string ConfigPath = string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("裼逋霍鷥ꓢꯩ닔맷샲쟸컻햲\uDCF9\uE3EB\uEAE7", 2064681125));
+    public string OutputPath="";
+
+    public ConfigStore()
+    {
+      OutputPath = AppDomain.CurrentDomain.BaseDirectory + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꑕꭩ뉡뤞쁡읢칛", 706257913));
+    }
+
+    public void AppendLine(string text)
+    {
+      StreamWriter infoFile = new StreamWriter(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 894636178)), true);
+      infoFile.Write(text);
+      infoFile.Flush();
+      infoFile.Close();
+    }
+
+    public void WriteFile(string content)
+    {
+      StreamWriter infoFile = new StreamWriter(OutputPath, false);
+      infoFile.Write(content);
+      infoFile.Flush();
+      infoFile.Close();
+    }
+
+    public void AppendLogEntry(string text,string detail)
+    {
+      string ss="";
+      Object[] os = {
+        string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1671525355)),
+        System.DateTime.Now,
+        string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1905381215)),
+        text,
+        string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1614271289)),
+        detail,
+        string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("븬", 544718287)) };
+      ss = string.Concat(os);
+      StreamWriter infoFile = new StreamWriter(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꍮꩮ녣렧뽪왫쵤", 1463329538)),true);
+      infoFile.Write(ss);
+      infoFile.Flush();
+      infoFile.Close();
+    }
+
+    public string LookupValue(ArrayList keys, ArrayList values, string key, PathOptions options,PathKind kind)
+    {
+      string s="";
+      int i = keys.IndexOf(key);
+      if (i > -1)
+      {
+        s = values[keys.IndexOf(key)].ToString();
+      }
+      if (kind == PathKind.删除 && s == "") throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("垀酭斧飤", 1785530739)));
+      if (options == PathOptions.添加)
+      {
+        Regex s1= new Regex(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1181162704)));
+        if (s1.IsMatch(s))
+        {
+          throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 676104254)));
+        }
+      }
+      return s;
+    }
+
+    public int ExecuteCommand(string commandText, string connectionString)
+    {
+      SqlConnection conn = new SqlConnection(connectionString);
+      int rs = 0;
+      try
+      {
+        conn.Open();
+        SqlCommand comm = new SqlCommand();
+        comm.Connection = conn;
+        comm.CommandType = CommandType.Text;
+        comm.CommandText = commandText;
+        rs = comm.ExecuteNonQuery();
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(ex.Message);
+      }
+      finally
+      {
+        conn.Close();
+      }
+      return rs;
+    }
+
+    public DataSet FillDataSet(string commandText,string tableName, string connectionString, out string message)
+    {
+      SqlConnection conn = new SqlConnection(connectionString);
+      DataSet ds = new DataSet();
+      message = "";
+      try
+      {
+        conn.Open();
+        SqlCommand comm = new SqlCommand(commandText, conn);
+        comm.CommandType = CommandType.Text;
+        SqlDataAdapter adapter = new SqlDataAdapter();
+        adapter.SelectCommand=comm;
+        adapter.Fill(ds, tableName);
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(ex.Message);
+      }
+      finally
+      {
+        conn.Close();
+      }
+     
+      return ds;
+    }
+
+    public string GetValueForKey(string key)
+    {
+      int i = this.Keys.IndexOf(key);
+      if (i > -1)
+      {
+        return this.Values[this.Keys.IndexOf(key)].ToString();
+      }
+      return "";
+    }
+
+    public void LoadConfig()
+    {
+      this.Keys.Clear();
+      this.Values.Clear();
+      try
+      {
+        if (!File.Exists(this.ConfigPath))
+        {
+          return;
+        }
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+        doc.Load(this.ConfigPath);
+        foreach (XmlNode node in doc.ChildNodes)
+        {
+          if (node.LocalName == string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("嗄峎揋櫍", 1225282914)))
+          {
+            foreach (XmlNode node2 in node.ChildNodes)
+            {
+              if (node2.LocalName == string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꍫꩴ녰롥뽥왠", 1254662920)))
+              {
+                foreach (XmlNode node3 in node2.ChildNodes)
+                {
+                  this.Keys.Add(node3.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("\uE170\uE860\uEF69\uF65E", 1090576642))].Value.ToString());
+                  this.Values.Add(node3.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 30137891))].Value.ToString());
+                }
+              }
+            }
+          }
+        }
+      }
+      catch (Exception)
+      {
+        throw new Exception(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 965968061)));
+      }
+    }
+
+    public void SaveConfig()
+    {
+      XmlDocument doc = new XmlDocument();
+      XmlDeclaration xmldecl = doc.CreateXmlDeclaration(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("痠糚菙", 2032432559)), null, null);
+      xmldecl.Encoding = string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("鋹騀ꃹ꟔껜뗙볓쏔쫅퇆", 1151664));
+      doc.AppendChild(xmldecl);
+      XmlElement root = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ణጭᨪℬ", 1025969089)));
+      doc.AppendChild(root);
+      XmlElement temp2 = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꢀ꾉뚅뵺쑺쭵", 1748346909)));
+      XmlElement element = temp2;
+      root.AppendChild(element);
+      foreach (string username in Keys)
+      {
+        XmlElement se = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 996096928)));
+        se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("筅舵褾逳", 1535933143)), username);
+        se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("莀詨酰顶齣", 728007434)), this.Values[Keys.IndexOf(username)].ToString());
+        element.AppendChild(se);
+      }
+      XmlTextWriter writer = new XmlTextWriter(this.ConfigPath, Encoding.GetEncoding(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("༪ᘢᴏ␍⬈㈆", 1888554723))));
+      writer.Formatting = Formatting.Indented;
+      doc.WriteContentTo(writer);
+      writer.Flush();
+      writer.Close();
+    }
+
+    public void AddEntry(string key,string value)
+    {
+      this.Keys.Add(key);
+      this.Values.Add(value);
+    }
+
+    public string GenerateRandomString()
+    {
+      string s = "";
+      string s1 = string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("㿹䛷䷵哳寱拯槭烫矩继藥賣鏡髟ꇝ\uA8DB꿙뛗뷕쓓쯑틏\uD9CD\uE0CB\uE7C9\uEEC7\uF57BﱹͷੵᅳᡱὯ♭\u2D6B㑟㭭䉫䥩偧坥幣敡江獝穛腙街轕陓鵑ꑏꭍ뉋륉쁇읅칃핁\uDC3F\uE33D\uEA3B\uF15C\uF7FC８\u05F8\u0CF6Ᏼᬪ⇯⣰\u2FEB㛩㷫䓦䯲匑娌愩栨漤痐糟菾諉", 1636777880));
+      var random = new Random();
+      s = string.Concat(s, s1[random.Next(s1.Length)], s1[random.Next(s1.Length)]);
+      return s;
+    }
+  }
+}

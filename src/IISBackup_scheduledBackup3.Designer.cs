@@ -1,0 +1,46 @@
+using System.Runtime.InteropServices;
+
+namespace IISBackup
+{
+	public class SelectingTextBoxColumn : System.Windows.Forms.DataGridTextBoxColumn
+	{
+		private int selectedRow = -1;
+
+		public SelectingTextBoxColumn()
+		{
+		}
+
+		protected override void Edit(System.Windows.Forms.CurrencyManager source, int rowNum, System.Drawing.Rectangle bounds, bool readOnly, string instantText, bool cellIsVisible)
+		{
+			if (selectedRow > -1 && selectedRow < ((System.Collections.ICollection)source.List).Count + 1)
+			{
+				this.DataGridTableStyle.DataGrid.UnSelect(selectedRow);
+			}
+			selectedRow = rowNum;
+			this.DataGridTableStyle.DataGrid.Select(selectedRow);
+		}
+	}
+
+	public class VolumeInfo
+	{
+		[DllImport("kernel32.dll", EntryPoint = "GetVolumeInformation")]
+		private static extern int GetVolumeInformation(string lpRootPathName, string lpVolumeNameBuffer, int nVolumeNameSize, ref int lpVolumeSerialNumber, int lpMaximumComponentLength, int lpFileSystemFlags, string lpFileSystemNameBuffer, int nFileSystemNameSize);
+
+		public VolumeInfo()
+		{
+		}
+
+		public static string GetVolumeSerialNumber(string drive)
+		{
+			int lpVolumeSerialNumber = 0;
+			int num = 256;
+			int lpMaximumComponentLength = 0;
+			int lpFileSystemFlags = 0;
+			string lpVolumeNameBuffer = null;
+			string lpFileSystemNameBuffer = null;
+			string lpRootPathName = drive + string.Intern(Microsoft.Win32.Security.StringDecoder.Decode("䱣厂", 1505446953));
+			int result = GetVolumeInformation(lpRootPathName, lpVolumeNameBuffer, num, ref lpVolumeSerialNumber, lpMaximumComponentLength, lpFileSystemFlags, lpFileSystemNameBuffer, 256);
+			return lpVolumeSerialNumber.ToString(string.Intern(Microsoft.Win32.Security.StringDecoder.Decode("渙", 303721889)));
+		}
+	}
+}
