@@ -11,6 +11,10 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 namespace IISBackup {
+  public enum PathOptions { None, Required }
+
+  public enum PathKind { Default, Exact }
+
   public class ConfigStore {
     public System.Collections.ArrayList Keys = new ArrayList();
     public System.Collections.ArrayList Values = new ArrayList();
@@ -64,8 +68,8 @@ namespace IISBackup {
       {
         s = values[keys.IndexOf(key)].ToString();
       }
-      if (kind == PathKind.删除 && s == "") throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("垀酭斧飤", 1785530739)));
-      if (options == PathOptions.添加)
+      if (kind == PathKind.Exact && s == "") throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("垀酭斧飤", 1785530739)));
+      if (options == PathOptions.Required)
       {
         Regex s1= new Regex(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1181162704)));
         if (s1.IsMatch(s))

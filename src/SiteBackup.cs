@@ -5,6 +5,11 @@ using System.DirectoryServices;
 
 namespace IISBackup
 {
+	public class StringTable
+	{
+		public static Hashtable xv;
+	}
+
 	/// <summary>
 	/// Creates, updates, removes and lists web sites from a list of setting names and values.
 	/// </summary>
@@ -624,6 +629,18 @@ namespace IISBackup
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.Invoke(StringDecoder.cc381ffa3ede662f("\uF098\uF7B6ﺮ֬", 675475525), new object[0]);
 			AL_FilteredIPs.Add(StringDecoder.cc381ffa3ede662f("ꭀ뉋륅쀩읋츾피\uDC4C", 1131129577));
+			AL_Statuses.Add(SiteId);
+		}
+
+		/// <summary>
+		/// Applies the pending changes of the site with the stored id
+		/// </summary>
+		public void ApplyServerCommand()
+		{
+			SiteId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Required, PathKind.Exact);
+			DirectoryEntry site = OpenSiteByPath(SiteId);
+			site.CommitChanges();
+			AL_FilteredIPs.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
 			AL_Statuses.Add(SiteId);
 		}
 
