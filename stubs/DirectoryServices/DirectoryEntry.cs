@@ -82,8 +82,9 @@ namespace System.DirectoryServices
 
 		public DirectoryEntry Add(string name, string schemaClassName)
 		{
-			DirectoryEntry.Delete(parent.Path + "/" + name);
-			DirectoryEntry child = new DirectoryEntry(parent.Path + "/" + name);
+			string path = parent.Path + "/" + name;
+			DirectoryEntry.Delete(path);
+			DirectoryEntry child = new DirectoryEntry(path);
 			child.Entry.SchemaClassName = schemaClassName;
 			if (!parent.Entry.ChildNames.Contains(name))
 			{
