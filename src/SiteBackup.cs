@@ -217,6 +217,7 @@ namespace IISBackup
 			PhysicalPath = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1602134105), PathOptions.None, PathKind.Exact);
 			DefaultDocument = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1153034005), PathOptions.None, PathKind.Exact);
 			HostHeaders = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1458763943), PathOptions.None, PathKind.Default);
+			IPAddress = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
 			Port = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("뫣쇮죨쿓훯\uDDEF\uE4EE", 1937291916), PathOptions.Required, PathKind.Exact);
 			AccessFlags = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("緛蓦诠銼駛ꃘꟗ껢뗟", 2049015172), PathOptions.None, PathKind.Default);
 			LogDirectory = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1362867242), PathOptions.None, PathKind.Exact);
