@@ -268,9 +268,9 @@ namespace IISBackup
 			if (Convert.ToInt32(BandwidthLimit) > 0)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("", 451717347)][0] = Convert.ToInt32(BandwidthLimit) * 1024;
+				site.Properties[StringDecoder.cc381ffa3ede662f("ᄢᠳ\u1F47☎\u2D2A㐴㬧䈷䤦倞圫帜", 946016469)][0] = Convert.ToInt32(BandwidthLimit) * 1024;
 			}
 			OperatingSystem os = Environment.OSVersion;
-			site.Properties[StringDecoder.cc381ffa3ede662f("ᄢᠳ\u1F47☎\u2D2A㐴㬧䈷䤦倞圫帜", 946016469)][0] = Convert.ToInt32(BandwidthLimit) * 1024;
 			if (os.Version.Major == 5 && os.Version.Minor == 0 && Convert.ToInt32(CpuLimit) > 0)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("", 1769472557)][0] = true;
