@@ -718,7 +718,7 @@ namespace IISBackup
 			DirectoryEntry service = OpenEntry(DirPath);
 			foreach (DirectoryEntry entry in service.Children)
 			{
-				if (entry.SchemaClassName != StringDecoder.cc381ffa3ede662f("", 1304347423))
+				if (entry.SchemaClassName != StringDecoder.cc381ffa3ede662f("", 1304347423) || entry.Properties[StringDecoder.cc381ffa3ede662f("瀪眹繃蕄谰錺騈ꄱ꠬꼩똞봤쐧", 721907671)].Value == null)
 				{
 					continue;
 				}
