@@ -188,11 +188,12 @@ namespace IISBackup {
       XmlElement temp2 = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꢀ꾉뚅뵺쑺쭵", 1748346909)));
       XmlElement element = temp2;
       root.AppendChild(element);
+      int index = 0;
       foreach (string username in Keys)
       {
         XmlElement se = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 996096928)));
         se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("筅舵褾逳", 1535933143)), username);
-        se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("莀詨酰顶齣", 728007434)), this.Values[Keys.IndexOf(username)].ToString());
+        se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("莀詨酰顶齣", 728007434)), this.Values[index++].ToString());
         element.AppendChild(se);
       }
       XmlTextWriter writer = new XmlTextWriter(this.ConfigPath, Encoding.GetEncoding(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("༪ᘢᴏ␍⬈㈆", 1888554723))));
