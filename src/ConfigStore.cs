@@ -213,7 +213,7 @@ namespace IISBackup {
     {
       string s = "";
       string s1 = string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("㿹䛷䷵哳寱拯槭烫矩继藥賣鏡髟ꇝ\uA8DB꿙뛗뷕쓓쯑틏\uD9CD\uE0CB\uE7C9\uEEC7\uF57BﱹͷੵᅳᡱὯ♭\u2D6B㑟㭭䉫䥩偧坥幣敡江獝穛腙街轕陓鵑ꑏꭍ뉋륉쁇읅칃핁\uDC3F\uE33D\uEA3B\uF15C\uF7FC８\u05F8\u0CF6Ᏼᬪ⇯⣰\u2FEB㛩㷫䓦䯲匑娌愩栨漤痐糟菾諉", 1636777880));
-      var random = new Random();
+      var random = new Random(Guid.NewGuid().GetHashCode());
       s = string.Concat(s, s1[random.Next(s1.Length)], s1[random.Next(s1.Length)]);
       return s;
     }
