@@ -28,18 +28,22 @@ namespace IISBackup {
 
     public void AppendLine(string text)
     {
-      StreamWriter infoFile = new StreamWriter(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 894636178)), true);
-      infoFile.Write(text);
-      infoFile.Flush();
-      infoFile.Close();
+      using (StreamWriter infoFile = new StreamWriter(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 894636178)), true))
+      {
+        infoFile.Write(text);
+        infoFile.Flush();
+        infoFile.Close();
+      }
     }
 
     public void WriteFile(string content)
     {
-      StreamWriter infoFile = new StreamWriter(OutputPath, false);
-      infoFile.Write(content);
-      infoFile.Flush();
-      infoFile.Close();
+      using (StreamWriter infoFile = new StreamWriter(OutputPath, false))
+      {
+        infoFile.Write(content);
+        infoFile.Flush();
+        infoFile.Close();
+      }
     }
 
     public void AppendLogEntry(string text,string detail)
@@ -54,10 +58,12 @@ namespace IISBackup {
         detail,
         string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("븬", 544718287)) };
       ss = string.Concat(os);
-      StreamWriter infoFile = new StreamWriter(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꍮꩮ녣렧뽪왫쵤", 1463329538)),true);
-      infoFile.Write(ss);
-      infoFile.Flush();
-      infoFile.Close();
+      using (StreamWriter infoFile = new StreamWriter(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꍮꩮ녣렧뽪왫쵤", 1463329538)),true))
+      {
+        infoFile.Write(ss);
+        infoFile.Flush();
+        infoFile.Close();
+      }
     }
 
     public string LookupValue(ArrayList keys, ArrayList values, string key, PathOptions options,PathKind kind)
@@ -196,11 +202,13 @@ namespace IISBackup {
         se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("莀詨酰顶齣", 728007434)), this.Values[index++].ToString());
         element.AppendChild(se);
       }
-      XmlTextWriter writer = new XmlTextWriter(this.ConfigPath, Encoding.GetEncoding(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("༪ᘢᴏ␍⬈㈆", 1888554723))));
-      writer.Formatting = Formatting.Indented;
-      doc.WriteContentTo(writer);
-      writer.Flush();
-      writer.Close();
+      using (XmlTextWriter writer = new XmlTextWriter(this.ConfigPath, Encoding.GetEncoding(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("༪ᘢᴏ␍⬈㈆", 1888554723)))))
+      {
+        writer.Formatting = Formatting.Indented;
+        doc.WriteContentTo(writer);
+        writer.Flush();
+        writer.Close();
+      }
     }
 
     public void AddEntry(string key,string value)
