@@ -169,6 +169,7 @@ namespace IISBackup {
               {
                 foreach (XmlNode node3 in node2.ChildNodes)
                 {
+                  if (node3.NodeType != XmlNodeType.Element) continue;
                   this.Keys.Add(node3.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("\uE170\uE860\uEF69\uF65E", 1090576642))].Value.ToString());
                   this.Values.Add(node3.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 30137891))].Value.ToString());
                 }
