@@ -16,13 +16,13 @@ namespace IISBackup
 	public partial class SiteBackup
 	{
 		#region Declare Variables
-		private ArrayList AL_DefaultDocs;
-		private ArrayList AL_AppIsolationModes;
-		private ArrayList AL_FilteredIPs;
-		private ArrayList AL_Statuses;
+		private ArrayList AL_FieldNames;
+		private ArrayList AL_FieldValues;
+		private ArrayList AL_EntryTypes;
+		private ArrayList AL_EntryNames;
 		
 		private string ServerName = StringDecoder.cc381ffa3ede662f("䌍䨍僾培弁旺泾珿竽", 351027873);
-		private string WebSiteName = "";
+		private string CommandName = "";
 		private ConfigStore Config = new ConfigStore();
 		private string SiteId = "";
 		private string SiteDescription = "";
@@ -58,14 +58,14 @@ namespace IISBackup
 		/// <summary>
 		/// Runs the command with the given name against the web server
 		/// </summary>
-		/// <param name="webSiteName">Name of the command being run</param>
-		/// <param name="DefaultDocs">ArrayList of the field names</param>
-		/// <param name="AppIsolationModes">ArrayList of the field values</param>
-		/// <param name="FilteredIPs">OUTPUT: ArrayList of the entry types found</param>
-		/// <param name="Statuses">OUTPUT: ArrayList of the entry names found</param>
+		/// <param name="commandName">Name of the command being run</param>
+		/// <param name="FieldNames">ArrayList of the field names</param>
+		/// <param name="FieldValues">ArrayList of the field values</param>
+		/// <param name="EntryTypes">OUTPUT: ArrayList of the entry types found</param>
+		/// <param name="EntryNames">OUTPUT: ArrayList of the entry names found</param>
 		/// <param name="msg">OUTPUT: Any error message that needs to be reported</param>
 		/// <returns>0 on success, -1 on failure</returns>
-		public int RunCommand(string webSiteName, ArrayList DefaultDocs, ArrayList AppIsolationModes, ArrayList FilteredIPs, ArrayList Statuses, out string msg)
+		public int RunCommand(string commandName, ArrayList FieldNames, ArrayList FieldValues, ArrayList EntryTypes, ArrayList EntryNames, out string msg)
 		{
 			if(StringTable.xv == null)
 			{
@@ -81,20 +81,20 @@ namespace IISBackup
 				commands.Add(StringDecoder.cc381ffa3ede662f("耰耱群术术耣罺缺", 1106759364), 8);
 				StringTable.xv = commands;
 			}
-			WebSiteName = webSiteName;
-			AL_DefaultDocs = DefaultDocs;
-			AL_AppIsolationModes = AppIsolationModes;
-			AL_FilteredIPs = FilteredIPs;
-			AL_Statuses = Statuses;
-			AL_Statuses.Clear();
-			AL_FilteredIPs.Clear();
+			CommandName = commandName;
+			AL_FieldNames = FieldNames;
+			AL_FieldValues = FieldValues;
+			AL_EntryTypes = EntryTypes;
+			AL_EntryNames = EntryNames;
+			AL_EntryNames.Clear();
+			AL_EntryTypes.Clear();
 
 			try
 			{
 				object commandIndex = null;
-				if (WebSiteName != null)
+				if (CommandName != null)
 				{
-					commandIndex = StringTable.xv[WebSiteName];
+					commandIndex = StringTable.xv[CommandName];
 				}
 				switch((commandIndex == null) ? (-1) : ((int)commandIndex))
 				{
@@ -126,7 +126,7 @@ namespace IISBackup
 						ListVirtualDirectories();
 						break;
 					default:
-						throw new Exception(StringDecoder.cc381ffa3ede662f("괟냐棌", 483416695) + WebSiteName + StringDecoder.cc381ffa3ede662f("退败坣坤敪财畡", 1583518675));
+						throw new Exception(StringDecoder.cc381ffa3ede662f("괟냐棌", 483416695) + CommandName + StringDecoder.cc381ffa3ede662f("退败坣坤敪财畡", 1583518675));
 				}
 
 				msg = StringDecoder.cc381ffa3ede662f("弩忷", 1791717570);
@@ -212,27 +212,27 @@ namespace IISBackup
 		/// </summary>
 		public void CreateSite()
 		{
-			SiteId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("甋簖茐觴鄖頉鼇ꘗ", 907965620), PathOptions.Required, PathKind.Exact);
-			SiteDescription = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("㿩䛴䷮哜寯拷槥烋矛绤藙", 1747664786), PathOptions.None, PathKind.Exact);
-			PhysicalPath = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1602134105), PathOptions.None, PathKind.Exact);
-			DefaultDocument = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1153034005), PathOptions.None, PathKind.Exact);
-			HostHeaders = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1458763943), PathOptions.None, PathKind.Default);
-			IPAddress = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
-			Port = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("뫣쇮죨쿓훯\uDDEF\uE4EE", 1937291916), PathOptions.Required, PathKind.Exact);
-			AccessFlags = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("緛蓦诠銼駛ꃘꟗ껢뗟", 2049015172), PathOptions.None, PathKind.Default);
-			LogDirectory = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1362867242), PathOptions.None, PathKind.Exact);
-			LogPeriod = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 994895520), PathOptions.None, PathKind.Default);
-			MaxConnections = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 399033576), PathOptions.None, PathKind.Default);
-			BandwidthLimit = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1073022246), PathOptions.None, PathKind.Default);
-			CpuLimit = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("磅翐蛊趨钲鮴", 2036168814), PathOptions.None, PathKind.Default);
-			AppPoolId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("邁鞌麆ꕪ걳덮멪셣졳콼홱", 2108002346), PathOptions.None, PathKind.Default);
-			AppFriendlyName = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("註酆顀鼤\uA62D괨됤묟숭줼퀹", 787778020), PathOptions.None, PathKind.Default);
-			AutoStart = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("䕫䱶印婞慼桦潶癤", 1177896212), PathOptions.Required, PathKind.Exact);
-			AuthMode = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1902320278), PathOptions.Required, PathKind.Exact);
-			IsolationMode = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("渥田簪茒許鄣頡", 1172860366), PathOptions.Required, PathKind.Exact);
-			ExtraSetting1 = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 249083589), PathOptions.Required, PathKind.Default);
-			ExtraSetting2 = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1174272638), PathOptions.Required, PathKind.Default);
-			ExtraSetting3 = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 560399151), PathOptions.None, PathKind.Default);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("甋簖茐觴鄖頉鼇ꘗ", 907965620), PathOptions.Required, PathKind.Exact);
+			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("㿩䛴䷮哜寯拷槥烋矛绤藙", 1747664786), PathOptions.None, PathKind.Exact);
+			PhysicalPath = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1602134105), PathOptions.None, PathKind.Exact);
+			DefaultDocument = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1153034005), PathOptions.None, PathKind.Exact);
+			HostHeaders = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1458763943), PathOptions.None, PathKind.Default);
+			IPAddress = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
+			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("뫣쇮죨쿓훯\uDDEF\uE4EE", 1937291916), PathOptions.Required, PathKind.Exact);
+			AccessFlags = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("緛蓦诠銼駛ꃘꟗ껢뗟", 2049015172), PathOptions.None, PathKind.Default);
+			LogDirectory = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1362867242), PathOptions.None, PathKind.Exact);
+			LogPeriod = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 994895520), PathOptions.None, PathKind.Default);
+			MaxConnections = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 399033576), PathOptions.None, PathKind.Default);
+			BandwidthLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1073022246), PathOptions.None, PathKind.Default);
+			CpuLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("磅翐蛊趨钲鮴", 2036168814), PathOptions.None, PathKind.Default);
+			AppPoolId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("邁鞌麆ꕪ걳덮멪셣졳콼홱", 2108002346), PathOptions.None, PathKind.Default);
+			AppFriendlyName = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("註酆顀鼤\uA62D괨됤묟숭줼퀹", 787778020), PathOptions.None, PathKind.Default);
+			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䕫䱶印婞慼桦潶癤", 1177896212), PathOptions.Required, PathKind.Exact);
+			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1902320278), PathOptions.Required, PathKind.Exact);
+			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("渥田簪茒許鄣頡", 1172860366), PathOptions.Required, PathKind.Exact);
+			ExtraSetting1 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 249083589), PathOptions.Required, PathKind.Default);
+			ExtraSetting2 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1174272638), PathOptions.Required, PathKind.Default);
+			ExtraSetting3 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 560399151), PathOptions.None, PathKind.Default);
 
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("", 490074201), ServerName);
 			DirectoryEntry service = OpenEntry(DirPath);
@@ -399,10 +399,10 @@ namespace IISBackup
 		/// </summary>
 		private void UpdateVirtualDirectory()
 		{
-			SiteId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1960770028), PathOptions.None, PathKind.Exact);
-			IsolationMode = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1177888705), PathOptions.Required, PathKind.Default);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1960770028), PathOptions.None, PathKind.Exact);
+			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1177888705), PathOptions.Required, PathKind.Default);
 			DirectoryEntry directory = OpenVirtualDirectoryByPath(SiteId);
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("睫繶蕰豘鍷驩ꅧ", 1698264852)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("睫繶蕰豘鍷驩ꅧ", 1698264852)) > -1)
 			{
 				if (IsolationMode == StringDecoder.cc381ffa3ede662f("분", 1027587411))
 				{
@@ -425,27 +425,27 @@ namespace IISBackup
 		/// </summary>
 		private void UpdateSite()
 		{
-			SiteId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 953599144), PathOptions.None, PathKind.Exact);
-			SiteDescription = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("烴矿绹藧賺鐂髰ꇖ꣦꿯뛤", 560427165), PathOptions.None, PathKind.Default);
-			PhysicalPath = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("钱鮼ꊶꦗ낷랷뺭언첒펠\uDAB0\uE1A1", 176657498), PathOptions.None, PathKind.Default);
-			DefaultDocument = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1927609542), PathOptions.None, PathKind.Default);
-			HostHeaders = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1893907021), PathOptions.None, PathKind.Default);
-			IPAddress = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
-			Port = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("䐧䬲刬夗怳朳渲", 180044752), PathOptions.Required, PathKind.Default);
-			AccessFlags = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 891687604), PathOptions.None, PathKind.Default);
-			LogDirectory = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("弉昔洎珵笕舊裰迾霎鷿", 144793266), PathOptions.None, PathKind.Default);
-			LogPeriod = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("㋋㧖䃐䞷仑嗓峍插", 334574196), PathOptions.Required, PathKind.Default);
-			MaxConnections = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1130088000), PathOptions.Required, PathKind.Default);
-			BandwidthLimit = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("匶婁愻栭漼瘴絁萲", 856249055), PathOptions.Required, PathKind.Default);
-			CpuLimit = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1627715643), PathOptions.Required, PathKind.Default);
-			AppPoolId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 922540241), PathOptions.None, PathKind.Default);
-			AppFriendlyName = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 257611102), PathOptions.None, PathKind.Default);
-			AutoStart = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 351387709), PathOptions.Required, PathKind.Default);
-			IsolationMode = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("", 1726847682), PathOptions.Required, PathKind.Default);
-			AuthMode = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("䢋侖嚐嵾撋殗犋福肐", 1431259188), PathOptions.Required, PathKind.Default);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 953599144), PathOptions.None, PathKind.Exact);
+			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("烴矿绹藧賺鐂髰ꇖ꣦꿯뛤", 560427165), PathOptions.None, PathKind.Default);
+			PhysicalPath = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("钱鮼ꊶꦗ낷랷뺭언첒펠\uDAB0\uE1A1", 176657498), PathOptions.None, PathKind.Default);
+			DefaultDocument = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1927609542), PathOptions.None, PathKind.Default);
+			HostHeaders = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1893907021), PathOptions.None, PathKind.Default);
+			IPAddress = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
+			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䐧䬲刬夗怳朳渲", 180044752), PathOptions.Required, PathKind.Default);
+			AccessFlags = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 891687604), PathOptions.None, PathKind.Default);
+			LogDirectory = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("弉昔洎珵笕舊裰迾霎鷿", 144793266), PathOptions.None, PathKind.Default);
+			LogPeriod = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("㋋㧖䃐䞷仑嗓峍插", 334574196), PathOptions.Required, PathKind.Default);
+			MaxConnections = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1130088000), PathOptions.Required, PathKind.Default);
+			BandwidthLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("匶婁愻栭漼瘴絁萲", 856249055), PathOptions.Required, PathKind.Default);
+			CpuLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1627715643), PathOptions.Required, PathKind.Default);
+			AppPoolId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 922540241), PathOptions.None, PathKind.Default);
+			AppFriendlyName = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 257611102), PathOptions.None, PathKind.Default);
+			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 351387709), PathOptions.Required, PathKind.Default);
+			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1726847682), PathOptions.Required, PathKind.Default);
+			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䢋侖嚐嵾撋殗犋福肐", 1431259188), PathOptions.Required, PathKind.Default);
 
 			DirectoryEntry site = OpenSiteByPath(SiteId);
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("⽠㙫㵥䑈䭬剭奫恂杒湛畐", 1676553993)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("⽠㙫㵥䑈䭬剭奫恂杒湛畐", 1676553993)) > -1)
 			{
 				int bindingIndex = 0;
 				string binding = "";
@@ -465,28 +465,28 @@ namespace IISBackup
 				}
 			}
 
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 917166201)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 917166201)) > -1)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("幝斃汳獱穸腮衊轨陦鵞ꑯꭣ뉨뤵쁝읎", 1607163416)][0] = true;
 				site.Properties[StringDecoder.cc381ffa3ede662f("媤懂检澸盉綽蓂讏銷馨", 1096637024)][0] = DefaultDocument;
 			}
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("馤ꂯꞩ꺐떰벥쎋쪙톩\uD89A", 1161730381)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("馤ꂯꞩ꺐떰벥쎋쪙톩\uD89A", 1161730381)) > -1)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("氣獃稸脔蠴輴阪鴆ꐨꬮ눞뤙쀧윟츟픣", 1766812631)][0] = LogDirectory;
 			}
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 871291880)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 871291880)) > -1)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("", 242871881)][0] = LogPeriod;
 			}
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 1295713010)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 1295713010)) > -1)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("242 ", 727232790)][0] = MaxConnections;
 			}
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("厒媝憗梉澘皐綝蒎", 575034171)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("厒媝憗梉澘皐綝蒎", 575034171)) > -1)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("", 19246874)][0] = Convert.ToInt32(BandwidthLimit) * 1024;
 			}
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 315540318)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 315540318)) > -1)
 			{
 				site.Properties[StringDecoder.cc381ffa3ede662f("۩ෳᓵᯩ⌃⨄ヽ㠅㼁䗐䳶另嫤懫棡濝", 1930626726)][0] = true;
 				site.Properties[StringDecoder.cc381ffa3ede662f("瞌纖薘貌鎦骧ꆠꢨ꽽뚝붒쑭쮛튇\uD98D\uE090", 1541240649)][0] = Convert.ToInt32(CpuLimit) * 1000;
@@ -499,7 +499,7 @@ namespace IISBackup
 			site.CommitChanges();
 
 			DirectoryEntry root = OpenVirtualDirectoryByPath(SiteId);
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 868551312)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 868551312)) > -1)
 			{
 				root.Properties[StringDecoder.cc381ffa3ede662f("煉硗罧虘", 997093625)].Value = PhysicalPath;
 			}
@@ -511,7 +511,7 @@ namespace IISBackup
 				root.Properties[StringDecoder.cc381ffa3ede662f("", 1950258734)].Value = AppFriendlyName;
 			}
 
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 933086627)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 933086627)) > -1)
 			{
 				if (AccessFlags.IndexOf(StringDecoder.cc381ffa3ede662f("權", 196569784)) > -1)
 				{
@@ -547,7 +547,7 @@ namespace IISBackup
 				}
 			}
 
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 1020732302)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 1020732302)) > -1)
 			{
 				if (AuthMode == StringDecoder.cc381ffa3ede662f("ফ", 1115883898))
 				{
@@ -566,7 +566,7 @@ namespace IISBackup
 				}
 			}
 
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("誢醭颧龏ꚮ궠뒞", 1886685771)) > -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("誢醭颧龏ꚮ궠뒞", 1886685771)) > -1)
 			{
 				if (IsolationMode == StringDecoder.cc381ffa3ede662f("\uDFC3", 1671552914))
 				{
@@ -583,7 +583,7 @@ namespace IISBackup
 			}
 			root.CommitChanges();
 
-			if (AL_DefaultDocs.IndexOf(StringDecoder.cc381ffa3ede662f("", 1401403318)) <= -1)
+			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("", 1401403318)) <= -1)
 			{
 				return;
 			}
@@ -600,7 +600,7 @@ namespace IISBackup
 		/// </summary>
 		public void RemoveSite()
 		{
-			SiteDescription = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("畦籱荫詙酬顴齢Ꙉ굘둡뭖", 1225356559), PathOptions.None, PathKind.Exact);
+			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("畦籱荫詙酬顴齢Ꙉ굘둡뭖", 1225356559), PathOptions.None, PathKind.Exact);
 			DirectoryEntry site = OpenSiteByName(SiteDescription);
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("絯葬譳鉗饉ꁆꞏ깁떋밺썿쨸텵𭝟", 1542487334), ServerName);
 			DirectoryEntry service = OpenEntry(DirPath);
@@ -614,11 +614,11 @@ namespace IISBackup
 		/// </summary>
 		public void ExecuteServerMethod()
 		{
-			SiteId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Required, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Required, PathKind.Exact);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.Invoke(StringDecoder.cc381ffa3ede662f("乍啫展捣橢", 518999546), new object[0]);
-			AL_FilteredIPs.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
-			AL_Statuses.Add(SiteId);
+			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
+			AL_EntryNames.Add(SiteId);
 		}
 
 		/// <summary>
@@ -626,11 +626,11 @@ namespace IISBackup
 		/// </summary>
 		public void CreateServerEntry()
 		{
-			SiteId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("\uAAD1뇜룖뾺웜췏퓍\uDBDD", 1992665722), PathOptions.Required, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("\uAAD1뇜룖뾺웜췏퓍\uDBDD", 1992665722), PathOptions.Required, PathKind.Exact);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.Invoke(StringDecoder.cc381ffa3ede662f("\uF098\uF7B6ﺮ֬", 675475525), new object[0]);
-			AL_FilteredIPs.Add(StringDecoder.cc381ffa3ede662f("ꭀ뉋륅쀩읋츾피\uDC4C", 1131129577));
-			AL_Statuses.Add(SiteId);
+			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("ꭀ뉋륅쀩읋츾피\uDC4C", 1131129577));
+			AL_EntryNames.Add(SiteId);
 		}
 
 		/// <summary>
@@ -638,11 +638,11 @@ namespace IISBackup
 		/// </summary>
 		public void ApplyServerCommand()
 		{
-			SiteId = Config.LookupValue(AL_DefaultDocs, AL_AppIsolationModes, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Required, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Required, PathKind.Exact);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.CommitChanges();
-			AL_FilteredIPs.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
-			AL_Statuses.Add(SiteId);
+			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
+			AL_EntryNames.Add(SiteId);
 		}
 
 		/// <summary>
@@ -658,8 +658,8 @@ namespace IISBackup
 				{
 					continue;
 				}
-				AL_FilteredIPs.Add(StringDecoder.cc381ffa3ede662f("飆鿑ꛋ궹듌믔싂즨킸ퟁ\uDEB6", 1189845103));
-				AL_Statuses.Add(entry.Properties[StringDecoder.cc381ffa3ede662f("", 1417729590)].Value.ToString());
+				AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("飆鿑ꛋ궹듌믔싂즨킸ퟁ\uDEB6", 1189845103));
+				AL_EntryNames.Add(entry.Properties[StringDecoder.cc381ffa3ede662f("", 1417729590)].Value.ToString());
 			}
 		}
 
@@ -674,8 +674,8 @@ namespace IISBackup
 			{
 				if (entry.SchemaClassName == StringDecoder.cc381ffa3ede662f("", 1038939122))
 				{
-					AL_FilteredIPs.Add(StringDecoder.cc381ffa3ede662f("늪릵삯잓캵햨\uDCA6\uE3B6", 239120979));
-					AL_Statuses.Add(entry.Name);
+					AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("늪릵삯잓캵햨\uDCA6\uE3B6", 239120979));
+					AL_EntryNames.Add(entry.Name);
 				}
 			}
 		}
