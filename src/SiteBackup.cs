@@ -7,7 +7,7 @@ namespace IISBackup
 {
 	public class StringTable
 	{
-		public static Hashtable xv;
+		public static Hashtable Commands;
 	}
 
 	/// <summary>
@@ -67,7 +67,7 @@ namespace IISBackup
 		/// <returns>0 on success, -1 on failure</returns>
 		public int RunCommand(string commandName, ArrayList FieldNames, ArrayList FieldValues, ArrayList EntryTypes, ArrayList EntryNames, out string msg)
 		{
-			if(StringTable.xv == null)
+			if(StringTable.Commands == null)
 			{
 				Hashtable commands = new Hashtable(20, 0.5f);
 				commands.Add(StringDecoder.cc381ffa3ede662f("", 2139414249), 0);
@@ -79,7 +79,7 @@ namespace IISBackup
 				commands.Add(StringDecoder.cc381ffa3ede662f("靖Ǔ࣍ྐྵᛚ᷇ⓑ⯕", 2002778737), 6);
 				commands.Add(StringDecoder.cc381ffa3ede662f("଼ቇ\u1941\u2028❂⹉㕇", 283249381), 7);
 				commands.Add(StringDecoder.cc381ffa3ede662f("耰耱群术术耣罺缺", 1106759364), 8);
-				StringTable.xv = commands;
+				StringTable.Commands = commands;
 			}
 			CommandName = commandName;
 			AL_FieldNames = FieldNames;
@@ -94,7 +94,7 @@ namespace IISBackup
 				object commandIndex = null;
 				if (CommandName != null)
 				{
-					commandIndex = StringTable.xv[CommandName];
+					commandIndex = StringTable.Commands[CommandName];
 				}
 				switch((commandIndex == null) ? (-1) : ((int)commandIndex))
 				{
