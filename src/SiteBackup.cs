@@ -145,12 +145,7 @@ namespace IISBackup
 		/// <returns>A directory object pointing to the IIS object</returns>
 		public DirectoryEntry OpenEntry(string AdsPath)
 		{ 
-
-			DirectoryEntry entry;
-
-			entry = new DirectoryEntry(AdsPath);
-
-			return entry;
+			return new DirectoryEntry(AdsPath);
 		}
 
 		/// <summary>
@@ -162,9 +157,7 @@ namespace IISBackup
 		{
 			string AdsPath = FindEntryName(Site);
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("", 1520080388), ServerName, AdsPath);
-			DirectoryEntry dirEntry  =  OpenEntry(DirPath);
-		
-			return dirEntry;
+			return OpenEntry(DirPath);
 		}
 
 		/// <summary>
@@ -175,9 +168,7 @@ namespace IISBackup
 		public DirectoryEntry OpenSiteByPath(string Id)
 		{
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("", 125797965), ServerName, Id);
-			DirectoryEntry dirEntry  =  OpenEntry(DirPath);
-		
-			return dirEntry;
+			return OpenEntry(DirPath);
 		}
 
 		/// <summary>
@@ -189,9 +180,7 @@ namespace IISBackup
 		{
 			string AdsPath = FindEntryName(Id);
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("䀺䜷举唢尔挑橚焌硖缅虊贃鑀魀ꈪꣳ뀼뛯븸쓧찧팡\uDA1E\uE120", 406274033), ServerName, AdsPath);
-			DirectoryEntry dirEntry  =  OpenEntry(DirPath);
-		
-			return dirEntry;
+			return OpenEntry(DirPath);
 		}
 
 		/// <summary>
@@ -202,9 +191,7 @@ namespace IISBackup
 		public DirectoryEntry OpenVirtualDirectoryByPath(string Id)
 		{
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("焈砅缌藰賢鏟鬨ꇚꤤ꿓뜘뷑씎찎틸\uD9C1\uE10A\uE7BD\uEF06\uF5B5ﳵϯ૬ᇮ", 144928959), ServerName, Id);
-			DirectoryEntry dirEntry  =  OpenEntry(DirPath);
-		
-			return dirEntry;
+			return OpenEntry(DirPath);
 		}
 
 		/// <summary>
@@ -240,8 +227,7 @@ namespace IISBackup
 			site.CommitChanges();
 
 			int bindingIndex = 0;
-			Char[] charToSplit = new Char[1];
-			charToSplit[0] = ',';
+			Char[] charToSplit = { ',' };
 
 			foreach (string header in HostHeaders.Split(charToSplit))
 			{
@@ -451,8 +437,7 @@ namespace IISBackup
 				string binding = "";
 				site.Properties[StringDecoder.cc381ffa3ede662f("", 1611124567)].Clear();
 
-				Char[] charToSplit = new Char[1];
-				charToSplit[0] = ',';
+				Char[] charToSplit = { ',' };
 
 				foreach (string header in HostHeaders.Split(charToSplit))
 				{
@@ -604,8 +589,7 @@ namespace IISBackup
 			DirectoryEntry site = OpenSiteByName(SiteDescription);
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("絯葬譳鉗饉ꁆꞏ깁떋밺썿쨸텵𭝟", 1542487334), ServerName);
 			DirectoryEntry service = OpenEntry(DirPath);
-			DirectoryEntries siteList = service.Children;
-			siteList.Remove(site);
+			service.Children.Remove(site);
 			service.CommitChanges();
 		}
 
@@ -739,16 +723,13 @@ namespace IISBackup
 		{
 			ArrayList idList = new ArrayList();
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("ᘉᴆ␍⫱㇣㣠䀩䛛严哔尙拒樏焏矹", 1096684992), ServerName);
-			DirectoryEntry dirE1 = OpenEntry(DirPath);
+			DirectoryEntry service = OpenEntry(DirPath);
 
-			foreach (object enum1 in dirE1.Children)
+			foreach (DirectoryEntry dir in service.Children)
 			{
-				DirectoryEntry dir = (DirectoryEntry)enum1;
-
 				if (dir.SchemaClassName == StringDecoder.cc381ffa3ede662f("", 1487928548))
 				{
-					string s = dir.Name;
-					idList.Add(Convert.ToInt32(s));
+					idList.Add(Convert.ToInt32(dir.Name));
 				}
 			}
 
@@ -762,8 +743,7 @@ namespace IISBackup
 					index++;
 			}
 
-			string id = index.ToString();
-			return id;
+			return index.ToString();
 		}
 		/// <summary>
 		/// Used to get the highest used web site id on a web server
@@ -773,17 +753,14 @@ namespace IISBackup
 		{
 			ArrayList siteNoArr = new ArrayList();
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("笁臾褅迩雛鷘ꔡꯓ댝만섑쟊켇혇\uDCF1", 1462860472), ServerName);
-			
-			string tmp;
 
-			DirectoryEntry dirE1 = OpenEntry(DirPath);
+			DirectoryEntry service = OpenEntry(DirPath);
 
-			foreach (DirectoryEntry dir in dirE1.Children)
+			foreach (DirectoryEntry dir in service.Children)
 			{
 				if (dir.SchemaClassName == StringDecoder.cc381ffa3ede662f("春洢瑉笪舵褯逝霬鸶ꔷ갣댭", 1402234332))
 				{
-					tmp = dir.Name.ToString();
-					siteNoArr.Add(Convert.ToInt32(tmp));
+					siteNoArr.Add(Convert.ToInt32(dir.Name));
 				}
 			}
 
