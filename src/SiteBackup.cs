@@ -199,13 +199,13 @@ namespace IISBackup
 		/// </summary>
 		public void CreateSite()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("甋簖茐觴鄖頉鼇ꘗ", 907965620), PathOptions.Required, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("甋簖茐觴鄖頉鼇ꘗ", 907965620), PathOptions.Validated, PathKind.Exact);
 			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("㿩䛴䷮哜寯拷槥烋矛绤藙", 1747664786), PathOptions.None, PathKind.Exact);
 			PhysicalPath = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1602134105), PathOptions.None, PathKind.Exact);
 			DefaultDocument = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1153034005), PathOptions.None, PathKind.Exact);
 			HostHeaders = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1458763943), PathOptions.None, PathKind.Default);
 			IPAddress = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
-			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("뫣쇮죨쿓훯\uDDEF\uE4EE", 1937291916), PathOptions.Required, PathKind.Exact);
+			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("뫣쇮죨쿓훯\uDDEF\uE4EE", 1937291916), PathOptions.Validated, PathKind.Exact);
 			AccessFlags = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("緛蓦诠銼駛ꃘꟗ껢뗟", 2049015172), PathOptions.None, PathKind.Default);
 			LogDirectory = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1362867242), PathOptions.None, PathKind.Exact);
 			LogPeriod = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 994895520), PathOptions.None, PathKind.Default);
@@ -214,11 +214,11 @@ namespace IISBackup
 			CpuLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("磅翐蛊趨钲鮴", 2036168814), PathOptions.None, PathKind.Default);
 			AppPoolId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("邁鞌麆ꕪ걳덮멪셣졳콼홱", 2108002346), PathOptions.None, PathKind.Default);
 			AppFriendlyName = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("註酆顀鼤\uA62D괨됤묟숭줼퀹", 787778020), PathOptions.None, PathKind.Default);
-			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䕫䱶印婞慼桦潶癤", 1177896212), PathOptions.Required, PathKind.Exact);
-			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1902320278), PathOptions.Required, PathKind.Exact);
-			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("渥田簪茒許鄣頡", 1172860366), PathOptions.Required, PathKind.Exact);
-			ExtraSetting1 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 249083589), PathOptions.Required, PathKind.Default);
-			ExtraSetting2 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1174272638), PathOptions.Required, PathKind.Default);
+			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䕫䱶印婞慼桦潶癤", 1177896212), PathOptions.Validated, PathKind.Exact);
+			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1902320278), PathOptions.Validated, PathKind.Exact);
+			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("渥田簪茒許鄣頡", 1172860366), PathOptions.Validated, PathKind.Exact);
+			ExtraSetting1 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 249083589), PathOptions.Validated, PathKind.Default);
+			ExtraSetting2 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1174272638), PathOptions.Validated, PathKind.Default);
 			ExtraSetting3 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 560399151), PathOptions.None, PathKind.Default);
 
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("", 490074201), ServerName);
@@ -386,7 +386,7 @@ namespace IISBackup
 		private void UpdateVirtualDirectory()
 		{
 			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1960770028), PathOptions.None, PathKind.Exact);
-			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1177888705), PathOptions.Required, PathKind.Default);
+			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1177888705), PathOptions.Validated, PathKind.Default);
 			DirectoryEntry directory = OpenVirtualDirectoryByPath(SiteId);
 			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("睫繶蕰豘鍷驩ꅧ", 1698264852)) > -1)
 			{
@@ -417,18 +417,18 @@ namespace IISBackup
 			DefaultDocument = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1927609542), PathOptions.None, PathKind.Default);
 			HostHeaders = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1893907021), PathOptions.None, PathKind.Default);
 			IPAddress = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
-			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䐧䬲刬夗怳朳渲", 180044752), PathOptions.Required, PathKind.Default);
+			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䐧䬲刬夗怳朳渲", 180044752), PathOptions.Validated, PathKind.Default);
 			AccessFlags = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 891687604), PathOptions.None, PathKind.Default);
 			LogDirectory = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("弉昔洎珵笕舊裰迾霎鷿", 144793266), PathOptions.None, PathKind.Default);
-			LogPeriod = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("㋋㧖䃐䞷仑嗓峍插", 334574196), PathOptions.Required, PathKind.Default);
-			MaxConnections = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1130088000), PathOptions.Required, PathKind.Default);
-			BandwidthLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("匶婁愻栭漼瘴絁萲", 856249055), PathOptions.Required, PathKind.Default);
-			CpuLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1627715643), PathOptions.Required, PathKind.Default);
+			LogPeriod = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("㋋㧖䃐䞷仑嗓峍插", 334574196), PathOptions.Validated, PathKind.Default);
+			MaxConnections = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1130088000), PathOptions.Validated, PathKind.Default);
+			BandwidthLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("匶婁愻栭漼瘴絁萲", 856249055), PathOptions.Validated, PathKind.Default);
+			CpuLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1627715643), PathOptions.Validated, PathKind.Default);
 			AppPoolId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 922540241), PathOptions.None, PathKind.Default);
 			AppFriendlyName = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 257611102), PathOptions.None, PathKind.Default);
-			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 351387709), PathOptions.Required, PathKind.Default);
-			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1726847682), PathOptions.Required, PathKind.Default);
-			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䢋侖嚐嵾撋殗犋福肐", 1431259188), PathOptions.Required, PathKind.Default);
+			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 351387709), PathOptions.Validated, PathKind.Default);
+			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1726847682), PathOptions.Validated, PathKind.Default);
+			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䢋侖嚐嵾撋殗犋福肐", 1431259188), PathOptions.Validated, PathKind.Default);
 
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("⽠㙫㵥䑈䭬剭奫恂杒湛畐", 1676553993)) > -1)
@@ -598,7 +598,7 @@ namespace IISBackup
 		/// </summary>
 		public void ExecuteServerMethod()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Required, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Validated, PathKind.Exact);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.Invoke(StringDecoder.cc381ffa3ede662f("乍啫展捣橢", 518999546), new object[0]);
 			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
@@ -610,7 +610,7 @@ namespace IISBackup
 		/// </summary>
 		public void CreateServerEntry()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("\uAAD1뇜룖뾺웜췏퓍\uDBDD", 1992665722), PathOptions.Required, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("\uAAD1뇜룖뾺웜췏퓍\uDBDD", 1992665722), PathOptions.Validated, PathKind.Exact);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.Invoke(StringDecoder.cc381ffa3ede662f("\uF098\uF7B6ﺮ֬", 675475525), new object[0]);
 			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("ꭀ뉋륅쀩읋츾피\uDC4C", 1131129577));
@@ -622,7 +622,7 @@ namespace IISBackup
 		/// </summary>
 		public void ApplyServerCommand()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Required, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Validated, PathKind.Exact);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.CommitChanges();
 			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
