@@ -13,7 +13,7 @@ using System.Text.RegularExpressions;
 namespace IISBackup {
   public enum PathOptions { None, Validated }
 
-  public enum PathKind { Default, Exact }
+  public enum PathKind { Default, Required }
 
   public class ConfigStore {
     public System.Collections.ArrayList Keys = new ArrayList();
@@ -74,7 +74,7 @@ namespace IISBackup {
       {
         s = values[keys.IndexOf(key)].ToString();
       }
-      if (kind == PathKind.Exact && s == "") throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("垀酭斧飤", 1785530739)));
+      if (kind == PathKind.Required && s == "") throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("垀酭斧飤", 1785530739)));
       if (options == PathOptions.Validated)
       {
         Regex s1= new Regex(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1181162704)));

@@ -199,24 +199,24 @@ namespace IISBackup
 		/// </summary>
 		public void CreateSite()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("甋簖茐觴鄖頉鼇ꘗ", 907965620), PathOptions.Validated, PathKind.Exact);
-			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("㿩䛴䷮哜寯拷槥烋矛绤藙", 1747664786), PathOptions.None, PathKind.Exact);
-			PhysicalPath = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1602134105), PathOptions.None, PathKind.Exact);
-			DefaultDocument = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1153034005), PathOptions.None, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("甋簖茐觴鄖頉鼇ꘗ", 907965620), PathOptions.Validated, PathKind.Required);
+			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("㿩䛴䷮哜寯拷槥烋矛绤藙", 1747664786), PathOptions.None, PathKind.Required);
+			PhysicalPath = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1602134105), PathOptions.None, PathKind.Required);
+			DefaultDocument = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1153034005), PathOptions.None, PathKind.Required);
 			HostHeaders = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1458763943), PathOptions.None, PathKind.Default);
 			IPAddress = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("길땃밽쌡쨥", 1419947489), PathOptions.None, PathKind.Default);
-			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("뫣쇮죨쿓훯\uDDEF\uE4EE", 1937291916), PathOptions.Validated, PathKind.Exact);
+			Port = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("뫣쇮죨쿓훯\uDDEF\uE4EE", 1937291916), PathOptions.Validated, PathKind.Required);
 			AccessFlags = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("緛蓦诠銼駛ꃘꟗ껢뗟", 2049015172), PathOptions.None, PathKind.Default);
-			LogDirectory = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1362867242), PathOptions.None, PathKind.Exact);
+			LogDirectory = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1362867242), PathOptions.None, PathKind.Required);
 			LogPeriod = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 994895520), PathOptions.None, PathKind.Default);
 			MaxConnections = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 399033576), PathOptions.None, PathKind.Default);
 			BandwidthLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1073022246), PathOptions.None, PathKind.Default);
 			CpuLimit = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("磅翐蛊趨钲鮴", 2036168814), PathOptions.None, PathKind.Default);
 			AppPoolId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("邁鞌麆ꕪ걳덮멪셣졳콼홱", 2108002346), PathOptions.None, PathKind.Default);
 			AppFriendlyName = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("註酆顀鼤\uA62D괨됤묟숭줼퀹", 787778020), PathOptions.None, PathKind.Default);
-			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䕫䱶印婞慼桦潶癤", 1177896212), PathOptions.Validated, PathKind.Exact);
-			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1902320278), PathOptions.Validated, PathKind.Exact);
-			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("渥田簪茒許鄣頡", 1172860366), PathOptions.Validated, PathKind.Exact);
+			AutoStart = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("䕫䱶印婞慼桦潶癤", 1177896212), PathOptions.Validated, PathKind.Required);
+			AuthMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1902320278), PathOptions.Validated, PathKind.Required);
+			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("渥田簪茒許鄣頡", 1172860366), PathOptions.Validated, PathKind.Required);
 			ExtraSetting1 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 249083589), PathOptions.Validated, PathKind.Default);
 			ExtraSetting2 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1174272638), PathOptions.Validated, PathKind.Default);
 			ExtraSetting3 = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 560399151), PathOptions.None, PathKind.Default);
@@ -385,7 +385,7 @@ namespace IISBackup
 		/// </summary>
 		private void UpdateVirtualDirectory()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1960770028), PathOptions.None, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1960770028), PathOptions.None, PathKind.Required);
 			IsolationMode = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1177888705), PathOptions.Validated, PathKind.Default);
 			DirectoryEntry directory = OpenVirtualDirectoryByPath(SiteId);
 			if (AL_FieldNames.IndexOf(StringDecoder.cc381ffa3ede662f("睫繶蕰豘鍷驩ꅧ", 1698264852)) > -1)
@@ -411,7 +411,7 @@ namespace IISBackup
 		/// </summary>
 		private void UpdateSite()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 953599144), PathOptions.None, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 953599144), PathOptions.None, PathKind.Required);
 			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("烴矿绹藧賺鐂髰ꇖ꣦꿯뛤", 560427165), PathOptions.None, PathKind.Default);
 			PhysicalPath = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("钱鮼ꊶꦗ낷랷뺭언첒펠\uDAB0\uE1A1", 176657498), PathOptions.None, PathKind.Default);
 			DefaultDocument = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("", 1927609542), PathOptions.None, PathKind.Default);
@@ -585,7 +585,7 @@ namespace IISBackup
 		/// </summary>
 		public void RemoveSite()
 		{
-			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("畦籱荫詙酬顴齢Ꙉ굘둡뭖", 1225356559), PathOptions.None, PathKind.Exact);
+			SiteDescription = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("畦籱荫詙酬顴齢Ꙉ굘둡뭖", 1225356559), PathOptions.None, PathKind.Required);
 			DirectoryEntry site = OpenSiteByName(SiteDescription);
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("絯葬譳鉗饉ꁆꞏ깁떋밺썿쨸텵𭝟", 1542487334), ServerName);
 			DirectoryEntry service = OpenEntry(DirPath);
@@ -598,7 +598,7 @@ namespace IISBackup
 		/// </summary>
 		public void ExecuteServerMethod()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Validated, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Validated, PathKind.Required);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.Invoke(StringDecoder.cc381ffa3ede662f("乍啫展捣橢", 518999546), new object[0]);
 			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));
@@ -610,7 +610,7 @@ namespace IISBackup
 		/// </summary>
 		public void CreateServerEntry()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("\uAAD1뇜룖뾺웜췏퓍\uDBDD", 1992665722), PathOptions.Validated, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("\uAAD1뇜룖뾺웜췏퓍\uDBDD", 1992665722), PathOptions.Validated, PathKind.Required);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.Invoke(StringDecoder.cc381ffa3ede662f("\uF098\uF7B6ﺮ֬", 675475525), new object[0]);
 			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("ꭀ뉋륅쀩읋츾피\uDC4C", 1131129577));
@@ -622,7 +622,7 @@ namespace IISBackup
 		/// </summary>
 		public void ApplyServerCommand()
 		{
-			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Validated, PathKind.Exact);
+			SiteId = Config.LookupValue(AL_FieldNames, AL_FieldValues, StringDecoder.cc381ffa3ede662f("댿멊셄젨콊혽\uDD3B\uE44B", 909226728), PathOptions.Validated, PathKind.Required);
 			DirectoryEntry site = OpenSiteByPath(SiteId);
 			site.CommitChanges();
 			AL_EntryTypes.Add(StringDecoder.cc381ffa3ede662f("䑌䭗剑夵恗杊湈畘", 1052787701));

@@ -17,15 +17,15 @@ public class ConfigStoreTests
 	}
 
 	[Fact]
-	public void LookupValueChecksAMissingFieldOnlyWhenExact()
+	public void LookupValueChecksAMissingFieldOnlyWhenRequired()
 	{
 		ConfigStore store = new ConfigStore();
 		ArrayList names = new ArrayList { "SiteId" };
 		ArrayList values = new ArrayList { "3" };
 
-		Assert.Equal("3", store.LookupValue(names, values, "SiteId", PathOptions.None, PathKind.Exact));
+		Assert.Equal("3", store.LookupValue(names, values, "SiteId", PathOptions.None, PathKind.Required));
 		Assert.Equal("", store.LookupValue(names, values, "Port", PathOptions.None, PathKind.Default));
-		Assert.Throws<Exception>(() => store.LookupValue(names, values, "Port", PathOptions.None, PathKind.Exact));
+		Assert.Throws<Exception>(() => store.LookupValue(names, values, "Port", PathOptions.None, PathKind.Required));
 	}
 
 	[Fact]
