@@ -48,8 +48,7 @@ namespace IISBackup {
 
     public void AppendLogEntry(string text,string detail)
     {
-      string ss="";
-      Object[] os = {
+      Object[] parts = {
         string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1671525355)),
         System.DateTime.Now,
         string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1905381215)),
@@ -57,10 +56,10 @@ namespace IISBackup {
         string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1614271289)),
         detail,
         string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("븬", 544718287)) };
-      ss = string.Concat(os);
+      string entry = string.Concat(parts);
       using (StreamWriter infoFile = new StreamWriter(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꍮꩮ녣렧뽪왫쵤", 1463329538)),true))
       {
-        infoFile.Write(ss);
+        infoFile.Write(entry);
         infoFile.Flush();
         infoFile.Close();
       }
@@ -72,13 +71,13 @@ namespace IISBackup {
       int i = keys.IndexOf(key);
       if (i > -1)
       {
-        s = values[keys.IndexOf(key)].ToString();
+        s = values[i].ToString();
       }
       if (kind == PathKind.Required && s == "") throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("垀酭斧飤", 1785530739)));
       if (options == PathOptions.Validated)
       {
-        Regex s1= new Regex(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1181162704)));
-        if (s1.IsMatch(s))
+        Regex pattern= new Regex(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 1181162704)));
+        if (pattern.IsMatch(s))
         {
           throw new Exception(key + string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 676104254)));
         }
@@ -141,7 +140,7 @@ namespace IISBackup {
       int i = this.Keys.IndexOf(key);
       if (i > -1)
       {
-        return this.Values[this.Keys.IndexOf(key)].ToString();
+        return this.Values[i].ToString();
       }
       return "";
     }
@@ -159,19 +158,19 @@ namespace IISBackup {
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(this.ConfigPath);
-        foreach (XmlNode node in doc.ChildNodes)
+        foreach (XmlNode root in doc.ChildNodes)
         {
-          if (node.LocalName == string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("嗄峎揋櫍", 1225282914)))
+          if (root.LocalName == string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("嗄峎揋櫍", 1225282914)))
           {
-            foreach (XmlNode node2 in node.ChildNodes)
+            foreach (XmlNode section in root.ChildNodes)
             {
-              if (node2.LocalName == string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꍫꩴ녰롥뽥왠", 1254662920)))
+              if (section.LocalName == string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꍫꩴ녰롥뽥왠", 1254662920)))
               {
-                foreach (XmlNode node3 in node2.ChildNodes)
+                foreach (XmlNode entry in section.ChildNodes)
                 {
-                  if (node3.NodeType != XmlNodeType.Element) continue;
-                  this.Keys.Add(node3.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("\uE170\uE860\uEF69\uF65E", 1090576642))].Value.ToString());
-                  this.Values.Add(node3.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 30137891))].Value.ToString());
+                  if (entry.NodeType != XmlNodeType.Element) continue;
+                  this.Keys.Add(entry.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("\uE170\uE860\uEF69\uF65E", 1090576642))].Value);
+                  this.Values.Add(entry.Attributes[string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 30137891))].Value);
                 }
               }
             }
@@ -192,16 +191,15 @@ namespace IISBackup {
       doc.AppendChild(xmldecl);
       XmlElement root = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ణጭᨪℬ", 1025969089)));
       doc.AppendChild(root);
-      XmlElement temp2 = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꢀ꾉뚅뵺쑺쭵", 1748346909)));
-      XmlElement element = temp2;
-      root.AppendChild(element);
+      XmlElement section = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ꢀ꾉뚅뵺쑺쭵", 1748346909)));
+      root.AppendChild(section);
       int index = 0;
-      foreach (string username in Keys)
+      foreach (string key in Keys)
       {
-        XmlElement se = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 996096928)));
-        se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("筅舵褾逳", 1535933143)), username);
-        se.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("莀詨酰顶齣", 728007434)), this.Values[index++].ToString());
-        element.AppendChild(se);
+        XmlElement entry = doc.CreateElement(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("", 996096928)));
+        entry.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("筅舵褾逳", 1535933143)), key);
+        entry.SetAttribute(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("莀詨酰顶齣", 728007434)), this.Values[index++].ToString());
+        section.AppendChild(entry);
       }
       using (XmlTextWriter writer = new XmlTextWriter(this.ConfigPath, Encoding.GetEncoding(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("༪ᘢᴏ␍⬈㈆", 1888554723)))))
       {
@@ -220,11 +218,9 @@ namespace IISBackup {
 
     public string GenerateRandomString()
     {
-      string s = "";
-      string s1 = string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("㿹䛷䷵哳寱拯槭烫矩继藥賣鏡髟ꇝ\uA8DB꿙뛗뷕쓓쯑틏\uD9CD\uE0CB\uE7C9\uEEC7\uF57BﱹͷੵᅳᡱὯ♭\u2D6B㑟㭭䉫䥩偧坥幣敡江獝穛腙街轕陓鵑ꑏꭍ뉋륉쁇읅칃핁\uDC3F\uE33D\uEA3B\uF15C\uF7FC８\u05F8\u0CF6Ᏼᬪ⇯⣰\u2FEB㛩㷫䓦䯲匑娌愩栨漤痐糟菾諉", 1636777880));
+      string chars = string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("㿹䛷䷵哳寱拯槭烫矩继藥賣鏡髟ꇝ\uA8DB꿙뛗뷕쓓쯑틏\uD9CD\uE0CB\uE7C9\uEEC7\uF57BﱹͷੵᅳᡱὯ♭\u2D6B㑟㭭䉫䥩偧坥幣敡江獝穛腙街轕陓鵑ꑏꭍ뉋륉쁇읅칃핁\uDC3F\uE33D\uEA3B\uF15C\uF7FC８\u05F8\u0CF6Ᏼᬪ⇯⣰\u2FEB㛩㷫䓦䯲匑娌愩栨漤痐糟菾諉", 1636777880));
       var random = new Random(Guid.NewGuid().GetHashCode());
-      s = string.Concat(s, s1[random.Next(s1.Length)], s1[random.Next(s1.Length)]);
-      return s;
+      return string.Concat(chars[random.Next(chars.Length)], chars[random.Next(chars.Length)]);
     }
   }
 }
