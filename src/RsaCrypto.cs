@@ -29,8 +29,7 @@ namespace IISBackup
 				rsa.FromXmlString(publicKey);
 				byte[] plainBytes = new UnicodeEncoding().GetBytes(text);
 				byte[] encrypted = rsa.Encrypt(plainBytes, false);
-				string result = Convert.ToBase64String(encrypted);
-				return result;
+				return Convert.ToBase64String(encrypted);
 			}
 			catch(Exception exEnc)
 			{
@@ -45,8 +44,7 @@ namespace IISBackup
 				RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
 				rsa.FromXmlString(publicKey);
 				byte[] encrypted=rsa.Encrypt(data, false);
-				string result = Convert.ToBase64String(encrypted);
-				return result;
+				return Convert.ToBase64String(encrypted);
 			}
 			catch(Exception exEnc)
 			{
@@ -62,8 +60,7 @@ namespace IISBackup
 				rsa.FromXmlString(privateKey);
 				byte[] encrypted = Convert.FromBase64String(base64Text);
 				byte[] decrypted = rsa.Decrypt(encrypted, false);
-				string inf = new UnicodeEncoding().GetString(decrypted);
-				return inf;
+				return new UnicodeEncoding().GetString(decrypted);
 			}
 			catch(Exception exDec)
 			{
@@ -78,8 +75,7 @@ namespace IISBackup
 				RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
 				rsa.FromXmlString(privateKey);
 				byte[] decrypted = rsa.Decrypt(data, false);
-				string inf = new UnicodeEncoding().GetString(decrypted);
-				return inf;
+				return new UnicodeEncoding().GetString(decrypted);
 			}
 			catch(Exception exDec)
 			{
@@ -108,8 +104,8 @@ namespace IISBackup
 			{
 				HashAlgorithm ha = HashAlgorithm.Create(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("ힼ\uDEB0\uE59E", 1602148207)));
 				byte[] textBytes = System.Text.Encoding.GetEncoding(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("梚澒癿絽葸譶", 1325361235))).GetBytes(text);
-				byte[] signature = ha.ComputeHash(textBytes);
-				hash = Convert.ToBase64String(signature);
+				byte[] hashBytes = ha.ComputeHash(textBytes);
+				hash = Convert.ToBase64String(hashBytes);
 				return true;
 			}
 			catch ( Exception exSig )
@@ -138,9 +134,9 @@ namespace IISBackup
             try
             {
                 HashAlgorithm ha = HashAlgorithm.Create(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("⣜⿐㚾", 2078025871)));
-                byte[] signature = ha.ComputeHash(stream);
+                byte[] hashBytes = ha.ComputeHash(stream);
                 stream.Close();
-                hash = Convert.ToBase64String(signature);
+                hash = Convert.ToBase64String(hashBytes);
                 return true;
             }
             catch (Exception exCh)
@@ -212,8 +208,7 @@ namespace IISBackup
 				RSAPKCS1SignatureFormatter formatter = new RSAPKCS1SignatureFormatter(rsa);
 				formatter.SetHashAlgorithm(string.Intern(global::Microsoft.Win32.Security.StringDecoder.cc381ffa3ede662f("꿠뛔뷂", 1652600723)));
 				byte[] signature = formatter.CreateSignature(hash);
-				string result = Convert.ToBase64String(signature);
-				signatureText=result;
+				signatureText = Convert.ToBase64String(signature);
 				return true;
 			}
 			catch( Exception exSig )
