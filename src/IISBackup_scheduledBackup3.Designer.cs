@@ -12,7 +12,7 @@ namespace IISBackup
 
 		protected override void Edit(System.Windows.Forms.CurrencyManager source, int rowNum, System.Drawing.Rectangle bounds, bool readOnly, string instantText, bool cellIsVisible)
 		{
-			if (selectedRow > -1 && selectedRow < ((System.Collections.ICollection)source.List).Count + 1)
+			if (selectedRow > -1 && selectedRow < source.List.Count + 1)
 			{
 				this.DataGridTableStyle.DataGrid.UnSelect(selectedRow);
 			}
@@ -33,13 +33,13 @@ namespace IISBackup
 		public static string GetVolumeSerialNumber(string drive)
 		{
 			int lpVolumeSerialNumber = 0;
-			int num = 256;
+			int nVolumeNameSize = 256;
 			int lpMaximumComponentLength = 0;
 			int lpFileSystemFlags = 0;
 			string lpVolumeNameBuffer = null;
 			string lpFileSystemNameBuffer = null;
 			string lpRootPathName = drive + string.Intern(Microsoft.Win32.Security.StringDecoder.Decode("䱣厂", 1505446953));
-			int result = GetVolumeInformation(lpRootPathName, lpVolumeNameBuffer, num, ref lpVolumeSerialNumber, lpMaximumComponentLength, lpFileSystemFlags, lpFileSystemNameBuffer, 256);
+			GetVolumeInformation(lpRootPathName, lpVolumeNameBuffer, nVolumeNameSize, ref lpVolumeSerialNumber, lpMaximumComponentLength, lpFileSystemFlags, lpFileSystemNameBuffer, 256);
 			return lpVolumeSerialNumber.ToString(string.Intern(Microsoft.Win32.Security.StringDecoder.Decode("渙", 303721889)));
 		}
 	}
