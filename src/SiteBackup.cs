@@ -174,11 +174,11 @@ namespace IISBackup
 		/// <summary>
 		/// Used to get the adsi object of an IIS object by its description
 		/// </summary>
-		/// <param name="Id">The description of the object in IIS</param>
+		/// <param name="Description">The description of the object in IIS</param>
 		/// <returns>ADSI Object</returns>
-		public DirectoryEntry OpenSiteByDescription(string Id)
+		public DirectoryEntry OpenSiteByDescription(string Description)
 		{
-			string AdsPath = FindEntryName(Id);
+			string AdsPath = FindEntryName(Description);
 			string DirPath = string.Format(StringDecoder.cc381ffa3ede662f("䀺䜷举唢尔挑橚焌硖缅虊贃鑀魀ꈪꣳ뀼뛯븸쓧찧팡\uDA1E\uE120", 406274033), ServerName, AdsPath);
 			return OpenEntry(DirPath);
 		}
